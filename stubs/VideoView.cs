@@ -1,6 +1,6 @@
 // Stand-in for LibVLCSharp.WinForms, which NuGet does not serve: a control that shows its
-// MediaPlayer's video inside itself by handing LibVLC its X11 window once the window exists.
-using System;
+// MediaPlayer's video inside itself by handing LibVLC its X11 window, made at once so that it is
+// there before the first Play.
 using System.Windows.Forms;
 using LibVLCSharp.Shared;
 
@@ -16,20 +16,9 @@ namespace LibVLCSharp.WinForms
             set
             {
                 mediaPlayer = value;
-                Enlazar();
+                if (value != null)
+                    value.XWindow = (uint)Handle;
             }
-        }
-
-        protected override void OnHandleCreated(EventArgs e)
-        {
-            base.OnHandleCreated(e);
-            Enlazar();
-        }
-
-        private void Enlazar()
-        {
-            if (mediaPlayer != null && IsHandleCreated)
-                mediaPlayer.XWindow = (uint)Handle;
         }
     }
 }

@@ -48,6 +48,7 @@ namespace SecureVision
 
             // Iniciar limpieza de grabaciones por porcentaje
             clsMantenimiento.IniciarLimpiezaPorPorcentaje();
+            clsMantenimiento.IniciarLimpiezaAutomatica();
 
             if (clsGlobal.Config.NumeroCamaras == 4)
             {

@@ -1,0 +1,52 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using VLC;
+using Xunit;
+
+public class ReproductorTests : Prueba
+{
+    public ReproductorTests()
+    {
+        clsConexion.PathBD = BaseDatos;
+    }
+
+    [Fact]
+    public void Los_parametros_del_reproductor_se_insertan_cargan_editan_y_eliminan()
+    {
+        Assert.True(new clsParametros { RutaDisco = "/videos", Resolucion = "640x480", FPS = 10, Sobrescribir = true }.Insertar());
+        int id = Convert.ToInt32(clsParametros.Mostrar().Rows[0]["Id"]);
+        clsParametros leido = clsParametros.CargarParametros(id);
+        Assert.Equal(("/videos", "640x480", 10, true), (leido.RutaDisco, leido.Resolucion, leido.FPS, leido.Sobrescribir));
+
+        leido.RutaDisco = "/otra";
+        Assert.True(leido.Editar());
+        Assert.Equal("/otra", clsParametros.CargarParametros(id).RutaDisco);
+        Assert.Equal(1, clsParametros.CargarParametros().Id);
+
+        Assert.True(clsParametros.Eliminar(id));
+        Assert.Null(clsParametros.CargarParametros(id));
+    }
+
+    [Fact]
+    public void El_reproductor_abre_y_reproduce_una_grabacion()
+    {
+        string clip = Path.Combine(Carpeta, "clip.mkv");
+        Process.Start("ffmpeg", $"-loglevel error -f lavfi -i testsrc=duration=3:size=320x240:rate=10 -y \"{clip}\"").WaitForExit();
+
+        var reproductor = new frmVideoPlayer(clip);
+        reproductor.Show();
+        TrackBar barra = reproductor.Controls.OfType<Panel>().Single().Controls.OfType<TrackBar>().Single();
+        Esperar(() => barra.Maximum == 3000 && barra.Value > 0);
+        Assert.Empty(Mensajes);
+    }
+
+    [Fact]
+    public void Una_grabacion_que_no_existe_muestra_su_mensaje()
+    {
+        new frmVideoPlayer(Path.Combine(Carpeta, "no.mkv")).Dispose();
+        Assert.Contains(Mensajes, m => m.StartsWith("El archivo de video no se encuentra en la ruta:"));
+    }
+}
