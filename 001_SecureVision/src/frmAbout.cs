@@ -90,7 +90,7 @@ namespace SecureVision
             // 
             // frmAbout
             // 
-            AutoScaleDimensions = new SizeF(6F, 13F);
+            AutoScaleDimensions = new SizeF(9F, 17F);
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(360, 205);
             Controls.Add(btnSalir);

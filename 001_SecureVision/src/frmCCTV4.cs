@@ -211,7 +211,7 @@ namespace SecureVision
             // 
             // frmCCTV4
             // 
-            AutoScaleDimensions = new SizeF(6F, 13F);
+            AutoScaleDimensions = new SizeF(9F, 17F);
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(960, 630);
             ControlBox = false;

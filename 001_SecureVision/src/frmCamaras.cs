@@ -359,7 +359,7 @@ namespace SecureVision
             // 
             // frmCamaras
             // 
-            AutoScaleDimensions = new SizeF(6F, 13F);
+            AutoScaleDimensions = new SizeF(9F, 17F);
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(800, 460);
             Controls.Add(btnEliminar);

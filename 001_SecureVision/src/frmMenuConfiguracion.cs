@@ -113,7 +113,7 @@ namespace SecureVision
             // 
             // frmMenuConfiguracion
             // 
-            AutoScaleDimensions = new SizeF(6F, 13F);
+            AutoScaleDimensions = new SizeF(9F, 17F);
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(300, 255);
             Controls.Add(btnUsuarios);

@@ -90,7 +90,7 @@ namespace SecureVision
             // 
             // frmMenuUtilidades
             // 
-            AutoScaleDimensions = new SizeF(6F, 13F);
+            AutoScaleDimensions = new SizeF(9F, 17F);
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(300, 195);
             Controls.Add(btnLimpiarVideos);

@@ -386,7 +386,7 @@ namespace SecureVision
             // 
             // frmParametros
             // 
-            AutoScaleDimensions = new SizeF(6F, 13F);
+            AutoScaleDimensions = new SizeF(9F, 17F);
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(900, 526);
             Controls.Add(btnEliminar);

@@ -219,7 +219,7 @@ namespace SecureVision
             // 
             // frmUsuarios
             // 
-            AutoScaleDimensions = new SizeF(6F, 13F);
+            AutoScaleDimensions = new SizeF(9F, 17F);
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(700, 229);
             Controls.Add(btnEliminar);
