@@ -17,8 +17,8 @@ namespace SecureVision
         protected TableLayoutPanel tlpCamaras;
         private PictureBox pictureBox1;
         private PictureBox pictureBox2;
-        private PictureBox pictureBox3;
-        private PictureBox pictureBox4;
+        protected PictureBox pictureBox3;
+        protected PictureBox pictureBox4;
         private Label lblCamara1;
         private Label lblCamara2;
         private Label lblCamara3;
@@ -116,7 +116,7 @@ namespace SecureVision
             label9.ForeColor = Color.White;
             label9.Location = new Point(0, 0);
             label9.Name = "label9";
-            label9.Size = new Size(960, 47);
+            label9.Size = new Size(760, 47);
             label9.TabIndex = 0;
             label9.Text = "Cámaras";
             label9.TextAlign = ContentAlignment.MiddleCenter;
@@ -137,7 +137,7 @@ namespace SecureVision
             tlpCamaras.RowCount = 2;
             tlpCamaras.RowStyles.Add(new RowStyle(SizeType.Percent, 50F));
             tlpCamaras.RowStyles.Add(new RowStyle(SizeType.Percent, 50F));
-            tlpCamaras.Size = new Size(960, 543);
+            tlpCamaras.Size = new Size(760, 473);
             tlpCamaras.TabIndex = 1;
             // 
             // pictureBox1
@@ -201,9 +201,9 @@ namespace SecureVision
             btnCerrar.BackColor = Color.DodgerBlue;
             btnCerrar.Dock = DockStyle.Bottom;
             btnCerrar.ForeColor = SystemColors.Control;
-            btnCerrar.Location = new Point(0, 590);
+            btnCerrar.Location = new Point(0, 520);
             btnCerrar.Name = "btnCerrar";
-            btnCerrar.Size = new Size(960, 40);
+            btnCerrar.Size = new Size(760, 40);
             btnCerrar.TabIndex = 2;
             btnCerrar.Text = "Cerrar";
             btnCerrar.UseVisualStyleBackColor = false;
@@ -213,7 +213,7 @@ namespace SecureVision
             // 
             AutoScaleDimensions = new SizeF(9F, 17F);
             AutoScaleMode = AutoScaleMode.Font;
-            ClientSize = new Size(960, 630);
+            ClientSize = new Size(760, 560);
             ControlBox = false;
             Controls.Add(tlpCamaras);
             Controls.Add(btnCerrar);

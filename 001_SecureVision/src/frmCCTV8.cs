@@ -4,7 +4,8 @@ using System.Windows.Forms;
 namespace SecureVision
 {
     /// <summary>
-    /// The eight-camera view: frmCCTV4 with four more picture boxes below the first four.
+    /// The eight-camera view: frmCCTV4 with four columns, and four more picture boxes in the
+    /// second row.
     /// </summary>
     public class frmCCTV8 : frmCCTV4
     {
@@ -39,16 +40,18 @@ namespace SecureVision
             // 
             // tlpCamaras
             // 
-            tlpCamaras.Controls.Add(pictureBox5, 0, 2);
-            tlpCamaras.Controls.Add(pictureBox6, 1, 2);
-            tlpCamaras.Controls.Add(pictureBox7, 0, 3);
-            tlpCamaras.Controls.Add(pictureBox8, 1, 3);
-            tlpCamaras.RowCount = 4;
-            tlpCamaras.RowStyles.Clear();
-            tlpCamaras.RowStyles.Add(new RowStyle(SizeType.Percent, 25F));
-            tlpCamaras.RowStyles.Add(new RowStyle(SizeType.Percent, 25F));
-            tlpCamaras.RowStyles.Add(new RowStyle(SizeType.Percent, 25F));
-            tlpCamaras.RowStyles.Add(new RowStyle(SizeType.Percent, 25F));
+            tlpCamaras.ColumnCount = 4;
+            tlpCamaras.ColumnStyles.Clear();
+            tlpCamaras.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 25F));
+            tlpCamaras.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 25F));
+            tlpCamaras.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 25F));
+            tlpCamaras.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 25F));
+            tlpCamaras.SetCellPosition(pictureBox3, new TableLayoutPanelCellPosition(2, 0));
+            tlpCamaras.SetCellPosition(pictureBox4, new TableLayoutPanelCellPosition(3, 0));
+            tlpCamaras.Controls.Add(pictureBox5, 0, 1);
+            tlpCamaras.Controls.Add(pictureBox6, 1, 1);
+            tlpCamaras.Controls.Add(pictureBox7, 2, 1);
+            tlpCamaras.Controls.Add(pictureBox8, 3, 1);
             // 
             // pictureBox5
             // 
@@ -108,7 +111,6 @@ namespace SecureVision
             // 
             // frmCCTV8
             // 
-            ClientSize = new Size(960, 900);
             Name = "frmCCTV8";
             tlpCamaras.ResumeLayout(false);
             ResumeLayout(false);
