@@ -159,7 +159,7 @@ namespace SecureVision
             label9.ForeColor = Color.White;
             label9.Location = new Point(0, 0);
             label9.Name = "label9";
-            label9.Size = new Size(800, 47);
+            label9.Size = new Size(760, 47);
             label9.TabIndex = 30;
             label9.Text = "Cámaras";
             label9.TextAlign = ContentAlignment.MiddleCenter;
@@ -174,21 +174,21 @@ namespace SecureVision
             dgvCamaras.Name = "dgvCamaras";
             dgvCamaras.ReadOnly = true;
             dgvCamaras.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-            dgvCamaras.Size = new Size(446, 415);
+            dgvCamaras.Size = new Size(406, 385);
             dgvCamaras.TabIndex = 100;
             dgvCamaras.CellClick += dgvCamaras_CellClick;
             // 
             // label1
             // 
             label1.AutoSize = true;
-            label1.Location = new Point(470, 68);
+            label1.Location = new Point(430, 68);
             label1.Name = "label1";
             label1.Text = "Nombre";
             // 
             // txtNombre
             // 
             txtNombre.BackColor = Color.WhiteSmoke;
-            txtNombre.Location = new Point(620, 65);
+            txtNombre.Location = new Point(580, 65);
             txtNombre.Size = new Size(165, 25);
             txtNombre.Name = "txtNombre";
             txtNombre.TabIndex = 0;
@@ -196,13 +196,13 @@ namespace SecureVision
             // label2
             // 
             label2.AutoSize = true;
-            label2.Location = new Point(470, 101);
+            label2.Location = new Point(430, 101);
             label2.Name = "label2";
             label2.Text = "Marca";
             // 
             // cboMarca
             // 
-            cboMarca.Location = new Point(620, 98);
+            cboMarca.Location = new Point(580, 98);
             cboMarca.Size = new Size(165, 25);
             cboMarca.DropDownStyle = ComboBoxStyle.DropDownList;
             cboMarca.Name = "cboMarca";
@@ -211,14 +211,14 @@ namespace SecureVision
             // label3
             // 
             label3.AutoSize = true;
-            label3.Location = new Point(470, 134);
+            label3.Location = new Point(430, 134);
             label3.Name = "label3";
             label3.Text = "Ip";
             // 
             // txtIp
             // 
             txtIp.BackColor = Color.WhiteSmoke;
-            txtIp.Location = new Point(620, 131);
+            txtIp.Location = new Point(580, 131);
             txtIp.Size = new Size(165, 25);
             txtIp.Name = "txtIp";
             txtIp.TabIndex = 2;
@@ -226,14 +226,14 @@ namespace SecureVision
             // label4
             // 
             label4.AutoSize = true;
-            label4.Location = new Point(470, 167);
+            label4.Location = new Point(430, 167);
             label4.Name = "label4";
             label4.Text = "Usuario";
             // 
             // txtUsuario
             // 
             txtUsuario.BackColor = Color.WhiteSmoke;
-            txtUsuario.Location = new Point(620, 164);
+            txtUsuario.Location = new Point(580, 164);
             txtUsuario.Size = new Size(165, 25);
             txtUsuario.Name = "txtUsuario";
             txtUsuario.TabIndex = 3;
@@ -241,14 +241,14 @@ namespace SecureVision
             // label5
             // 
             label5.AutoSize = true;
-            label5.Location = new Point(470, 200);
+            label5.Location = new Point(430, 200);
             label5.Name = "label5";
             label5.Text = "Clave";
             // 
             // txtClave
             // 
             txtClave.BackColor = Color.WhiteSmoke;
-            txtClave.Location = new Point(620, 197);
+            txtClave.Location = new Point(580, 197);
             txtClave.Size = new Size(165, 25);
             txtClave.Name = "txtClave";
             txtClave.TabIndex = 4;
@@ -256,13 +256,13 @@ namespace SecureVision
             // label6
             // 
             label6.AutoSize = true;
-            label6.Location = new Point(470, 233);
+            label6.Location = new Point(430, 233);
             label6.Name = "label6";
             label6.Text = "Puerto";
             // 
             // nudPuerto
             // 
-            nudPuerto.Location = new Point(620, 230);
+            nudPuerto.Location = new Point(580, 230);
             nudPuerto.Size = new Size(165, 25);
             nudPuerto.Maximum = new decimal(new int[] { 1000000, 0, 0, 0 });
             nudPuerto.Name = "nudPuerto";
@@ -271,13 +271,13 @@ namespace SecureVision
             // label7
             // 
             label7.AutoSize = true;
-            label7.Location = new Point(470, 266);
+            label7.Location = new Point(430, 266);
             label7.Name = "label7";
             label7.Text = "Canal";
             // 
             // nudCanal
             // 
-            nudCanal.Location = new Point(620, 263);
+            nudCanal.Location = new Point(580, 263);
             nudCanal.Size = new Size(165, 25);
             nudCanal.Maximum = new decimal(new int[] { 1000000, 0, 0, 0 });
             nudCanal.Name = "nudCanal";
@@ -286,13 +286,13 @@ namespace SecureVision
             // label8
             // 
             label8.AutoSize = true;
-            label8.Location = new Point(470, 299);
+            label8.Location = new Point(430, 299);
             label8.Name = "label8";
             label8.Text = "Subtipo";
             // 
             // nudSubtipo
             // 
-            nudSubtipo.Location = new Point(620, 296);
+            nudSubtipo.Location = new Point(580, 296);
             nudSubtipo.Size = new Size(165, 25);
             nudSubtipo.Maximum = new decimal(new int[] { 1000000, 0, 0, 0 });
             nudSubtipo.Name = "nudSubtipo";
@@ -301,14 +301,14 @@ namespace SecureVision
             // label10
             // 
             label10.AutoSize = true;
-            label10.Location = new Point(470, 332);
+            label10.Location = new Point(430, 332);
             label10.Name = "label10";
             label10.Text = "Rtsp";
             // 
             // txtRtsp
             // 
             txtRtsp.BackColor = Color.WhiteSmoke;
-            txtRtsp.Location = new Point(620, 329);
+            txtRtsp.Location = new Point(580, 329);
             txtRtsp.Size = new Size(165, 25);
             txtRtsp.Name = "txtRtsp";
             txtRtsp.TabIndex = 8;
@@ -316,7 +316,7 @@ namespace SecureVision
             // chkActiva
             // 
             chkActiva.AutoSize = true;
-            chkActiva.Location = new Point(470, 362);
+            chkActiva.Location = new Point(430, 362);
             chkActiva.Name = "chkActiva";
             chkActiva.TabIndex = 9;
             chkActiva.Text = "Activa";
@@ -325,7 +325,7 @@ namespace SecureVision
             // 
             btnNuevo.BackColor = Color.DodgerBlue;
             btnNuevo.ForeColor = SystemColors.Control;
-            btnNuevo.Location = new Point(470, 405);
+            btnNuevo.Location = new Point(430, 405);
             btnNuevo.Name = "btnNuevo";
             btnNuevo.Size = new Size(100, 40);
             btnNuevo.TabIndex = 10;
@@ -337,7 +337,7 @@ namespace SecureVision
             // 
             btnGuardar.BackColor = Color.DodgerBlue;
             btnGuardar.ForeColor = SystemColors.Control;
-            btnGuardar.Location = new Point(577, 405);
+            btnGuardar.Location = new Point(537, 405);
             btnGuardar.Name = "btnGuardar";
             btnGuardar.Size = new Size(100, 40);
             btnGuardar.TabIndex = 11;
@@ -349,7 +349,7 @@ namespace SecureVision
             // 
             btnEliminar.BackColor = Color.DodgerBlue;
             btnEliminar.ForeColor = SystemColors.Control;
-            btnEliminar.Location = new Point(684, 405);
+            btnEliminar.Location = new Point(644, 405);
             btnEliminar.Name = "btnEliminar";
             btnEliminar.Size = new Size(100, 40);
             btnEliminar.TabIndex = 12;
@@ -361,7 +361,7 @@ namespace SecureVision
             // 
             AutoScaleDimensions = new SizeF(9F, 17F);
             AutoScaleMode = AutoScaleMode.Font;
-            ClientSize = new Size(800, 460);
+            ClientSize = new Size(760, 460);
             Controls.Add(btnEliminar);
             Controls.Add(btnGuardar);
             Controls.Add(btnNuevo);

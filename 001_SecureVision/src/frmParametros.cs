@@ -170,7 +170,7 @@ namespace SecureVision
             label9.ForeColor = Color.White;
             label9.Location = new Point(0, 0);
             label9.Name = "label9";
-            label9.Size = new Size(900, 47);
+            label9.Size = new Size(760, 47);
             label9.TabIndex = 30;
             label9.Text = "Parámetros";
             label9.TextAlign = ContentAlignment.MiddleCenter;
@@ -185,21 +185,21 @@ namespace SecureVision
             dgvParametros.Name = "dgvParametros";
             dgvParametros.ReadOnly = true;
             dgvParametros.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-            dgvParametros.Size = new Size(546, 481);
+            dgvParametros.Size = new Size(406, 451);
             dgvParametros.TabIndex = 100;
             dgvParametros.CellClick += dgvParametros_CellClick;
             // 
             // label1
             // 
             label1.AutoSize = true;
-            label1.Location = new Point(570, 68);
+            label1.Location = new Point(430, 68);
             label1.Name = "label1";
             label1.Text = "Ruta de grabación";
             // 
             // txtRutaDisco
             // 
             txtRutaDisco.BackColor = Color.WhiteSmoke;
-            txtRutaDisco.Location = new Point(720, 65);
+            txtRutaDisco.Location = new Point(580, 65);
             txtRutaDisco.Size = new Size(165, 25);
             txtRutaDisco.Name = "txtRutaDisco";
             txtRutaDisco.TabIndex = 0;
@@ -207,13 +207,13 @@ namespace SecureVision
             // label2
             // 
             label2.AutoSize = true;
-            label2.Location = new Point(570, 101);
+            label2.Location = new Point(430, 101);
             label2.Name = "label2";
             label2.Text = "Tamaño disco (GB)";
             // 
             // nudTamanoDiscoGB
             // 
-            nudTamanoDiscoGB.Location = new Point(720, 98);
+            nudTamanoDiscoGB.Location = new Point(580, 98);
             nudTamanoDiscoGB.Size = new Size(165, 25);
             nudTamanoDiscoGB.Maximum = new decimal(new int[] { 1000000, 0, 0, 0 });
             nudTamanoDiscoGB.Name = "nudTamanoDiscoGB";
@@ -222,13 +222,13 @@ namespace SecureVision
             // label3
             // 
             label3.AutoSize = true;
-            label3.Location = new Point(570, 134);
+            label3.Location = new Point(430, 134);
             label3.Name = "label3";
             label3.Text = "Días de retención";
             // 
             // nudDiasRetencion
             // 
-            nudDiasRetencion.Location = new Point(720, 131);
+            nudDiasRetencion.Location = new Point(580, 131);
             nudDiasRetencion.Size = new Size(165, 25);
             nudDiasRetencion.Maximum = new decimal(new int[] { 1000000, 0, 0, 0 });
             nudDiasRetencion.Name = "nudDiasRetencion";
@@ -237,13 +237,13 @@ namespace SecureVision
             // label4
             // 
             label4.AutoSize = true;
-            label4.Location = new Point(570, 167);
+            label4.Location = new Point(430, 167);
             label4.Name = "label4";
             label4.Text = "Umbral movimiento";
             // 
             // nudUmbralMovimiento
             // 
-            nudUmbralMovimiento.Location = new Point(720, 164);
+            nudUmbralMovimiento.Location = new Point(580, 164);
             nudUmbralMovimiento.Size = new Size(165, 25);
             nudUmbralMovimiento.Maximum = new decimal(new int[] { 1000000, 0, 0, 0 });
             nudUmbralMovimiento.Name = "nudUmbralMovimiento";
@@ -252,13 +252,13 @@ namespace SecureVision
             // label5
             // 
             label5.AutoSize = true;
-            label5.Location = new Point(570, 200);
+            label5.Location = new Point(430, 200);
             label5.Name = "label5";
             label5.Text = "Retraso (ms)";
             // 
             // nudRetrasoGrabacion
             // 
-            nudRetrasoGrabacion.Location = new Point(720, 197);
+            nudRetrasoGrabacion.Location = new Point(580, 197);
             nudRetrasoGrabacion.Size = new Size(165, 25);
             nudRetrasoGrabacion.Maximum = new decimal(new int[] { 1000000, 0, 0, 0 });
             nudRetrasoGrabacion.Name = "nudRetrasoGrabacion";
@@ -267,13 +267,13 @@ namespace SecureVision
             // label6
             // 
             label6.AutoSize = true;
-            label6.Location = new Point(570, 233);
+            label6.Location = new Point(430, 233);
             label6.Name = "label6";
             label6.Text = "FPS";
             // 
             // nudFPS
             // 
-            nudFPS.Location = new Point(720, 230);
+            nudFPS.Location = new Point(580, 230);
             nudFPS.Size = new Size(165, 25);
             nudFPS.Maximum = new decimal(new int[] { 1000000, 0, 0, 0 });
             nudFPS.Name = "nudFPS";
@@ -282,14 +282,14 @@ namespace SecureVision
             // label7
             // 
             label7.AutoSize = true;
-            label7.Location = new Point(570, 266);
+            label7.Location = new Point(430, 266);
             label7.Name = "label7";
             label7.Text = "Resolución";
             // 
             // txtResolucion
             // 
             txtResolucion.BackColor = Color.WhiteSmoke;
-            txtResolucion.Location = new Point(720, 263);
+            txtResolucion.Location = new Point(580, 263);
             txtResolucion.Size = new Size(165, 25);
             txtResolucion.Name = "txtResolucion";
             txtResolucion.TabIndex = 6;
@@ -297,13 +297,13 @@ namespace SecureVision
             // label8
             // 
             label8.AutoSize = true;
-            label8.Location = new Point(570, 299);
+            label8.Location = new Point(430, 299);
             label8.Name = "label8";
             label8.Text = "Número de cámaras";
             // 
             // cboNumeroCamaras
             // 
-            cboNumeroCamaras.Location = new Point(720, 296);
+            cboNumeroCamaras.Location = new Point(580, 296);
             cboNumeroCamaras.Size = new Size(165, 25);
             cboNumeroCamaras.DropDownStyle = ComboBoxStyle.DropDownList;
             cboNumeroCamaras.Name = "cboNumeroCamaras";
@@ -312,14 +312,14 @@ namespace SecureVision
             // label10
             // 
             label10.AutoSize = true;
-            label10.Location = new Point(570, 332);
+            label10.Location = new Point(430, 332);
             label10.Name = "label10";
             label10.Text = "Servidor web";
             // 
             // txtServidorWeb
             // 
             txtServidorWeb.BackColor = Color.WhiteSmoke;
-            txtServidorWeb.Location = new Point(720, 329);
+            txtServidorWeb.Location = new Point(580, 329);
             txtServidorWeb.Size = new Size(165, 25);
             txtServidorWeb.Name = "txtServidorWeb";
             txtServidorWeb.TabIndex = 8;
@@ -327,7 +327,7 @@ namespace SecureVision
             // chkHabilitarGrabacion
             // 
             chkHabilitarGrabacion.AutoSize = true;
-            chkHabilitarGrabacion.Location = new Point(570, 362);
+            chkHabilitarGrabacion.Location = new Point(430, 362);
             chkHabilitarGrabacion.Name = "chkHabilitarGrabacion";
             chkHabilitarGrabacion.TabIndex = 9;
             chkHabilitarGrabacion.Text = "Habilitar grabación";
@@ -335,7 +335,7 @@ namespace SecureVision
             // chkSobrescribir
             // 
             chkSobrescribir.AutoSize = true;
-            chkSobrescribir.Location = new Point(570, 395);
+            chkSobrescribir.Location = new Point(430, 395);
             chkSobrescribir.Name = "chkSobrescribir";
             chkSobrescribir.TabIndex = 10;
             chkSobrescribir.Text = "Sobrescribir";
@@ -343,7 +343,7 @@ namespace SecureVision
             // chkServicioWeb
             // 
             chkServicioWeb.AutoSize = true;
-            chkServicioWeb.Location = new Point(570, 428);
+            chkServicioWeb.Location = new Point(430, 428);
             chkServicioWeb.Name = "chkServicioWeb";
             chkServicioWeb.TabIndex = 11;
             chkServicioWeb.Text = "Servicio web";
@@ -352,7 +352,7 @@ namespace SecureVision
             // 
             btnNuevo.BackColor = Color.DodgerBlue;
             btnNuevo.ForeColor = SystemColors.Control;
-            btnNuevo.Location = new Point(570, 471);
+            btnNuevo.Location = new Point(430, 471);
             btnNuevo.Name = "btnNuevo";
             btnNuevo.Size = new Size(100, 40);
             btnNuevo.TabIndex = 12;
@@ -364,7 +364,7 @@ namespace SecureVision
             // 
             btnGuardar.BackColor = Color.DodgerBlue;
             btnGuardar.ForeColor = SystemColors.Control;
-            btnGuardar.Location = new Point(677, 471);
+            btnGuardar.Location = new Point(537, 471);
             btnGuardar.Name = "btnGuardar";
             btnGuardar.Size = new Size(100, 40);
             btnGuardar.TabIndex = 13;
@@ -376,7 +376,7 @@ namespace SecureVision
             // 
             btnEliminar.BackColor = Color.DodgerBlue;
             btnEliminar.ForeColor = SystemColors.Control;
-            btnEliminar.Location = new Point(784, 471);
+            btnEliminar.Location = new Point(644, 471);
             btnEliminar.Name = "btnEliminar";
             btnEliminar.Size = new Size(100, 40);
             btnEliminar.TabIndex = 14;
@@ -388,7 +388,7 @@ namespace SecureVision
             // 
             AutoScaleDimensions = new SizeF(9F, 17F);
             AutoScaleMode = AutoScaleMode.Font;
-            ClientSize = new Size(900, 526);
+            ClientSize = new Size(760, 526);
             Controls.Add(btnEliminar);
             Controls.Add(btnGuardar);
             Controls.Add(btnNuevo);

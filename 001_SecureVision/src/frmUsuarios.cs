@@ -132,7 +132,7 @@ namespace SecureVision
             dgvUsuarios.Name = "dgvUsuarios";
             dgvUsuarios.ReadOnly = true;
             dgvUsuarios.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-            dgvUsuarios.Size = new Size(346, 184);
+            dgvUsuarios.Size = new Size(346, 154);
             dgvUsuarios.TabIndex = 100;
             dgvUsuarios.CellClick += dgvUsuarios_CellClick;
             // 
