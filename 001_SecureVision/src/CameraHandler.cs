@@ -133,14 +133,15 @@ namespace SecureVision
 
                 if (DisplayBox != null && !DisplayBox.IsDisposed)
                 {
+                    // The frame Mat is reused on every read, so the Bitmap is converted from it
+                    // now rather than holding a reference to it.
+                    var bitmap = BitmapConverter.ToBitmap(frame);
                     UpdateUIElement(DisplayBox, () =>
                     {
                         try
                         {
                             var oldImg = DisplayBox.Image;
-                            // The frame Mat is reused on every read, so the Bitmap is converted
-                            // from it now rather than holding a reference to it.
-                            DisplayBox.Image = BitmapConverter.ToBitmap(frame);
+                            DisplayBox.Image = bitmap;
                             oldImg?.Dispose(); // Evitar memory leaks
                         }
                         catch { }

@@ -45,7 +45,9 @@ public class CamarasTests : PruebaSV
     [Fact]
     public void La_vista_muestra_solo_las_camaras_activas()
     {
-        string clip = Clip(5, 5);
+        // Long enough that the picture boxes are painted while frames still come: at the end of
+        // the file the frame the handler converts is empty.
+        string clip = Clip(5, 1500);
         new clsCamara { nombre = "Entrada", activa = true, marca = "OTHER", rtsp = clip }.Insertar();
         new clsCamara { nombre = "Apagada", activa = false, marca = "OTHER", rtsp = clip }.Insertar();
         new clsCamara { nombre = "Patio", activa = true, marca = "otro", rtsp = clip }.Insertar();
