@@ -35,6 +35,33 @@ public class PrincipalTests : PruebaSV
     }
 
     [Fact]
+    public void Con_el_servicio_web_el_temporizador_consulta_el_servidor_cada_5_minutos()
+    {
+        var puerto = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        puerto.Start();
+        string url = $"http://127.0.0.1:{((System.Net.IPEndPoint)puerto.LocalEndpoint).Port}/";
+        puerto.Stop();
+        var servidor = new System.Net.HttpListener();
+        servidor.Prefixes.Add(url);
+        servidor.Start();
+        var consulta = servidor.GetContextAsync();
+
+        clsParametros p = clsParametros.CargarParametros();
+        p.ServicioWeb = true;
+        p.ServidorWeb = url;
+        p.Editar();
+        Abrir();
+        var timer = (Timer)typeof(frmPrincipal).GetField("timerVerificar", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Application.OpenForms["frmPrincipal"]);
+        Assert.Equal((true, 300000), (timer.Enabled, timer.Interval));
+
+        typeof(Timer).GetMethod("OnTick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(timer, new object[] { EventArgs.Empty });
+        Esperar(() => consulta.IsCompleted);
+        Assert.Equal("GET", consulta.Result.Request.HttpMethod);
+        consulta.Result.Response.Close();
+        servidor.Stop();
+    }
+
+    [Fact]
     public void Los_botones_respetan_la_sesion_y_el_nivel()
     {
         frmPrincipal principal = Abrir();
