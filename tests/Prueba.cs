@@ -26,7 +26,11 @@ public abstract class Prueba : IDisposable
         Directory.CreateDirectory(Carpeta);
         BaseDatos = Path.Combine(Carpeta, "prueba.db");
         SqliteConnection.CreateFile(BaseDatos);
-        Sql(File.ReadAllText("schema.sql"));
+        using (var con = new SqliteConnection("Data Source=" + BaseDatos))
+        {
+            con.Open();
+            new SqliteCommand(File.ReadAllText("schema.sql"), con).ExecuteNonQuery();
+        }
 
         cierraMensajes.Tick += (s, e) =>
         {
@@ -37,15 +41,6 @@ public abstract class Prueba : IDisposable
             }
         };
         cierraMensajes.Start();
-    }
-
-    protected void Sql(string sql)
-    {
-        using (var con = new SqliteConnection("Data Source=" + BaseDatos))
-        {
-            con.Open();
-            new SqliteCommand(sql, con).ExecuteNonQuery();
-        }
     }
 
     protected static void Esperar(Func<bool> condicion, int ms = 15000)
