@@ -170,11 +170,12 @@ namespace VLC
                     _mediaPlayer.Time = _timeTrackBar.Value;
                     _isUserDragging = false;
 
-                    // Play() on an ended or stopped player restarts from the beginning, so the
-                    // chosen position is applied again after restarting.
+                    // An ended player only plays again after a Stop(); Play() then restarts from
+                    // the beginning, so the chosen position is applied again after restarting.
                     if (_mediaPlayer.State == LibVLCSharp.Shared.VLCState.Ended ||
                         _mediaPlayer.State == LibVLCSharp.Shared.VLCState.Stopped)
                     {
+                        _mediaPlayer.Stop();
                         _mediaPlayer.Play();
                         _mediaPlayer.Time = _timeTrackBar.Value;
                     }

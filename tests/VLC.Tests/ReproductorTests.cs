@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using VLC;
 using Xunit;
@@ -41,6 +42,23 @@ public class ReproductorTests : Prueba
         TrackBar barra = reproductor.Controls.OfType<Panel>().Single().Controls.OfType<TrackBar>().Single();
         Esperar(() => barra.Maximum == 3000 && barra.Value > 0);
         Assert.Empty(Mensajes);
+    }
+
+    [Fact]
+    public void Tras_el_final_la_barra_lleva_la_reproduccion_a_la_posicion_elegida()
+    {
+        string clip = Path.Combine(Carpeta, "clip.mkv");
+        Process.Start("ffmpeg", $"-loglevel error -f lavfi -i testsrc=duration=4:size=320x240:rate=10 -y \"{clip}\"").WaitForExit();
+
+        var reproductor = new frmVideoPlayer(clip);
+        reproductor.Show();
+        var jugador = (LibVLCSharp.Shared.MediaPlayer)typeof(frmVideoPlayer).GetField("_mediaPlayer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(reproductor);
+        TrackBar barra = reproductor.Controls.OfType<Panel>().Single().Controls.OfType<TrackBar>().Single();
+        Esperar(() => jugador.State == LibVLCSharp.Shared.VLCState.Ended);
+
+        barra.Value = 1000;
+        typeof(TrackBar).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(barra, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+        Esperar(() => jugador.IsPlaying && jugador.Time > 1500 && jugador.Time < 3500, 5000);
     }
 
     [Fact]
