@@ -79,12 +79,19 @@ namespace SecureVision
             try
             {
                 
-                // A capture that failed to open is skipped silently each frame; nothing here
-                // retries until an exception triggers ReiniciarCaptura.
-                if (Capture == null || !Capture.IsOpened()) return;
+                // A capture that failed to open is skipped each frame; nothing here retries until
+                // an error or an empty read triggers ReiniciarCaptura. No motion is seen meanwhile,
+                // so an active recording still stops after its delay.
+                if (Capture == null || !Capture.IsOpened())
+                {
+                    if (IsRecording && (System.DateTime.Now - lastMotionTime).TotalMilliseconds > StopRecordingDelayMs)
+                        StopFFmpegRecording();
+                    return;
+                }
 
                 Capture.Read(frame);
-                if (frame.Empty()) return;
+                // A dropped stream reads empty frames: the capture is reopened as after an error.
+                if (frame.Empty()) { ReiniciarCaptura(); return; }
 
                 Cv2.CvtColor(frame, gray, ColorConversionCodes.BGR2GRAY);
                 // The blur smooths sensor noise so small pixel flicker does not count as motion.
