@@ -30,8 +30,8 @@ namespace SecureVision
 
         private void btnLogin_Click(object sender, EventArgs e)
         {
-            // A null Nivel counts as no open session, so no password is compared.
-            if (clsSesion.Nivel == null)
+            // Without an open session (Activo, which CerrarSesion clears) no password is compared.
+            if (clsSesion.Activo == false)
             {
                 MessageBox.Show("✅ No hay sesión abierta");
             }
