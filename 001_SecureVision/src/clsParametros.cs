@@ -77,7 +77,7 @@ namespace SecureVision
                          INSERT INTO Parametros 
                          (RutaDisco, TamanoDiscoGB, DiasRetencion, UmbralMovimiento, RetrasoGrabacion, FPS, Resolucion, HabilitarGrabacion, Sobrescribir, NumeroCamaras, ServidorWeb, ServicioWeb)
                          VALUES
-                         (?, {TamanoDiscoGB}, {DiasRetencion}, {UmbralMovimiento}, {RetrasoGrabacion}, {FPS}, ?, {(HabilitarGrabacion ? -1:0)}, {(Sobrescribir ? -1:0)},'{NumeroCamaras}',?,'{ServicioWeb}')";
+                         (?, {TamanoDiscoGB}, {DiasRetencion}, {UmbralMovimiento}, {RetrasoGrabacion}, {FPS}, ?, {(HabilitarGrabacion ? -1:0)}, {(Sobrescribir ? -1:0)},'{NumeroCamaras}',?,{(ServicioWeb ? -1 : 0)})";
             int filas = clsConexion.EjecutarComando(sql, RutaDisco, Resolucion, ServidorWeb);
             return filas > 0;
         }
