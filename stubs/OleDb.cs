@@ -1,8 +1,8 @@
 // Stand-in for Access's OleDb provider (Microsoft.ACE.OLEDB.12.0), which can't be had here and
 // which Mono does not implement. It holds only the System.Data.OleDb members that SecureVision and
 // the player call, and does their work over SQLite (Debian's Mono.Data.Sqlite) on the file named by
-// the connection string's Data Source. It takes the Access forms that the given SQL uses:
-// "SELECT TOP n" and 'True'/'False' for Yes/No columns; -1/0 need nothing.
+// the connection string's Data Source. It takes the Access form "SELECT TOP n" that the given SQL
+// uses; -1/0 for Yes/No columns need nothing.
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Text.RegularExpressions;
@@ -63,12 +63,8 @@ namespace System.Data.OleDb
 
         internal SqliteCommand Preparar()
         {
-            if (con == null)
-                throw new InvalidOperationException("The Connection property has not been initialized.");
-
             string texto = Regex.Replace(sql, @"^\s*SELECT\s+TOP\s+(\d+)\s+(.*)$", "SELECT $2 LIMIT $1",
                 RegexOptions.IgnoreCase | RegexOptions.Singleline);
-            texto = Regex.Replace(texto, "'(True|False)'", m => m.Groups[1].Value == "True" ? "-1" : "0");
 
             var cmd = new SqliteCommand(texto, con.Sqlite);
             foreach (OleDbParameter p in Parameters)

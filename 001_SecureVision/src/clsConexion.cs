@@ -44,9 +44,8 @@ namespace SecureVision
             if (string.IsNullOrWhiteSpace(PathBD))
             {
                 MessageBox.Show("La ruta de la base de datos no está definida.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                // On failure the caller gets null after a message box is shown. The query helpers
-                // then fail when the command runs, because the connection is null.
-                return null;
+                // On failure a message box is shown and the caller gets the cause as an exception.
+                throw new InvalidOperationException("La ruta de la base de datos no está definida.");
             }
 
             string cadenaConexion = $"Provider=Microsoft.ACE.OLEDB.12.0;Data Source={PathBD};Persist Security Info=False;";
@@ -60,7 +59,7 @@ namespace SecureVision
             catch (Exception ex)
             {
                 MessageBox.Show($"Error al conectar con la base de datos: {ex.Message}", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return null;
+                throw;
             }
         }
         public static DataTable EjecutarConsulta(string sql)

@@ -53,7 +53,7 @@ internal class clsConexion
             if (string.IsNullOrWhiteSpace(PathBD))
             {
                 MessageBox.Show("La ruta de la base de datos no está definida.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return null;  // Devuelve null si no hay ruta
+                throw new InvalidOperationException("La ruta de la base de datos no está definida.");
             }
 
             // Construir la cadena de conexión OleDb con la ruta de la base de datos
@@ -69,7 +69,7 @@ internal class clsConexion
             catch (Exception ex)
             {
                 MessageBox.Show("Error al conectar con la base de datos: " + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return null;
+                throw;
             }
         }
 
