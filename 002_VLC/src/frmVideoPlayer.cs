@@ -79,8 +79,9 @@ namespace VLC
                     }
                 };
 
-                // Cargar el video AL FINAL
-                CargarVideo();
+                // Cargar el video AL FINAL, al mostrarse el formulario: LengthChanged hace Invoke
+                // en la barra, que sin la ventana del formulario no tiene a quién llamar.
+                this.Load += (s, e) => CargarVideo();
                 
                 _updateTimer.Start();
 
