@@ -43,6 +43,32 @@ public class CamarasTests : PruebaSV
     }
 
     [Fact]
+    public void Una_camara_que_se_cae_se_reabre_y_sin_imagenes_la_grabacion_se_detiene()
+    {
+        clsGlobal.Config.UmbralMovimiento = 500;
+        clsGlobal.Config.RetrasoGrabacion = 300;
+        string clip = Clip(10, 0);
+        var h = new CameraHandler("", "", "", CameraBrand.OTHER, null, "prueba", null, clip);
+        for (int i = 0; i < 10; i++) h.Process();
+        Assert.True(h.IsRecording);
+
+        // The stream ends: the read comes back empty and the capture is opened again.
+        h.Process();
+        h.Process();
+        Assert.Equal(1, h.Capture.Get(OpenCvSharp.VideoCaptureProperties.PosFrames));
+
+        // The camera is gone and can't be opened: the recording still stops after its delay.
+        File.Delete(clip);
+        for (int i = 0; i < 60 && h.IsRecording; i++)
+        {
+            h.Process();
+            Thread.Sleep(30);
+        }
+        Assert.False(h.IsRecording);
+        h.Release();
+    }
+
+    [Fact]
     public void La_vista_muestra_solo_las_camaras_activas()
     {
         // Long enough that the picture boxes are painted while frames still come: at the end of
@@ -65,12 +91,19 @@ public class CamarasTests : PruebaSV
     public void La_vista_se_cierra_solo_con_la_clave_del_usuario()
     {
         clsUsuarios.Login("admin", "admin");
+        clsSesion.CerrarSesion();
         var vista = new frmCCTV4();
         vista.Show();
         Assert.False(vista.ControlBox);
 
         Pulsar(vista, "btnCerrar");
         Form clave = Application.OpenForms["frmPass01"];
+        Escribir(clave, "txtClave", "admin");
+        Pulsar(clave, "btnLogin");
+        Assert.Contains("✅ No hay sesión abierta", Mensajes);
+        Assert.NotNull(Application.OpenForms["frmCCTV4"]);
+
+        clsUsuarios.Login("admin", "admin");
         Escribir(clave, "txtClave", "mala");
         Pulsar(clave, "btnLogin");
         Assert.Contains("✅ La clave no es correcta", Mensajes);

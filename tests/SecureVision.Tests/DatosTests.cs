@@ -73,7 +73,7 @@ public class DatosTests : PruebaSV
     public void Sin_ruta_de_base_de_datos_la_consulta_falla_con_su_mensaje()
     {
         clsConexion.PathBD = "";
-        Assert.ThrowsAny<Exception>(() => clsCamara.Mostrar());
-        Assert.Contains("La ruta de la base de datos no está definida.", Mensajes);
+        Exception error = Assert.ThrowsAny<Exception>(() => clsCamara.Mostrar());
+        Assert.Equal(new[] { error.Message }, Mensajes);
     }
 }

@@ -32,6 +32,14 @@ public class ReproductorTests : Prueba
     }
 
     [Fact]
+    public void Sin_base_de_datos_la_consulta_falla_con_la_causa_que_muestra()
+    {
+        clsConexion.PathBD = Path.Combine(Carpeta, "no.db");
+        Exception error = Assert.ThrowsAny<Exception>(() => clsParametros.CargarParametros());
+        Assert.Equal(new[] { "Error al conectar con la base de datos: " + error.Message }, Mensajes);
+    }
+
+    [Fact]
     public void El_reproductor_abre_y_reproduce_una_grabacion()
     {
         string clip = Path.Combine(Carpeta, "clip.mkv");
@@ -64,7 +72,7 @@ public class ReproductorTests : Prueba
     [Fact]
     public void Una_grabacion_que_no_existe_muestra_su_mensaje()
     {
-        new frmVideoPlayer(Path.Combine(Carpeta, "no.mkv")).Dispose();
+        using (var reproductor = new frmVideoPlayer(Path.Combine(Carpeta, "no.mkv"))) reproductor.Show();
         Assert.Contains(Mensajes, m => m.StartsWith("El archivo de video no se encuentra en la ruta:"));
     }
 }
