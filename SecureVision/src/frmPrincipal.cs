@@ -80,12 +80,12 @@ namespace SecureVision
             if (string.IsNullOrEmpty(clsGlobal.Config.ServidorWeb))
                 return;
 
-            // Opcional: desactiva el timer mientras ejecuta (evita duplicados)
+            // Desactiva el timer mientras ejecuta (evita duplicados)
             timerVerificar.Stop();
 
             await VerificarProgramaAsync();
 
-            // Reactivas el timer
+            // Reactiva el timer
             timerVerificar.Start();
         }
 

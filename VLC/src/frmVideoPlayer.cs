@@ -38,10 +38,10 @@ namespace VLC
                 // Guardamos la ruta
                 _currentFilePath = filePath;
 
-                // 1. Inicializamos TU interfaz (esto crea el form y los controles)
+                // Inicializamos la interfaz (esto crea el form y los controles)
                 InitializeComponentCustom();
 
-                // 2. AHORA SÍ: Inicializamos LibVLC
+                // Inicializamos LibVLC
                 LibVLCSharp.Shared.Core.Initialize();
                 
                 _libVLC = new LibVLC();
@@ -79,7 +79,7 @@ namespace VLC
                     }
                 };
 
-                // Cargar el video AL FINAL, al mostrarse el formulario: LengthChanged hace Invoke
+                // El video se carga al mostrarse el formulario: LengthChanged hace Invoke
                 // en la barra, que sin la ventana del formulario no tiene a quién llamar.
                 this.Load += (s, e) => CargarVideo();
                 
@@ -108,7 +108,7 @@ namespace VLC
                 // Convertimos la ruta a formato URI absoluto.
                 string fullPath = System.IO.Path.GetFullPath(_currentFilePath);
                 
-                // CRÍTICO: Usamos new Uri() para ASEGURAR que se construya un URI absoluto.
+                // Usamos new Uri() para asegurar que se construya un URI absoluto.
                 using (var media = new Media(_libVLC, new Uri(fullPath)))
                 {
                     // A false result becomes an exception so the handler below reports it like any
