@@ -257,7 +257,7 @@ namespace SecureVision
         {
             if (control.InvokeRequired)
             {
-                control.BeginInvoke((MethodInvoker)(() => action()));
+                control.BeginInvoke(action);
             }
             else
             {

@@ -341,7 +341,7 @@ namespace SecureVision
             {
                 // Errors outside the HTTP call, such as Process.Start failing, are shown here and
                 // not rethrown, so the tick handler still restarts the timer.
-                MessageBox.Show($"{ex.Message}");
+                MessageBox.Show(ex.Message);
             }
         }
 

@@ -113,9 +113,7 @@ namespace VLC
                 {
                     // A false result becomes an exception so the handler below reports it like any
                     // other load error.
-                    bool play = _mediaPlayer.Play(media);
-                    
-                    if (!play)
+                    if (!_mediaPlayer.Play(media))
                     {
                         throw new Exception("VLC no pudo iniciar la reproducción del archivo.");
                     }
