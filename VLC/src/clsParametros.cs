@@ -61,11 +61,11 @@ namespace VLC
 
             // Parameter names are ignored by OleDb: RutaDisco must come first and Resolucion
             // second, matching the placeholder order in the column list.
-            int execute = clsConexion.EjecutarComando(query,
+            int filas = clsConexion.EjecutarComando(query,
                 new OleDbParameter("@RutaDisco", RutaDisco ?? ""),
                 new OleDbParameter("@Resolucion", Resolucion ?? ""));
             // True when at least one row was inserted.
-            return execute > 0;
+            return filas > 0;
         }
 
         public bool Editar()
@@ -86,19 +86,19 @@ namespace VLC
                          WHERE Id = {7}",
                                         TamanoDiscoGB, DiasRetencion, UmbralMovimiento, RetrasoGrabacion, FPS, HabilitarGrabacion ? -1 : 0, Sobrescribir ? -1 : 0, Id);
 
-            int execute = clsConexion.EjecutarComando(query,
+            int filas = clsConexion.EjecutarComando(query,
                 new OleDbParameter("@RutaDisco", RutaDisco ?? ""),
                 new OleDbParameter("@Resolucion", Resolucion ?? ""));
             // False when no row has this Id, since nothing was updated.
-            return execute > 0;
+            return filas > 0;
         }
 
         public static bool Eliminar(int id)
         {
             string query = string.Format("DELETE FROM Parametros WHERE Id = {0}", id);
-            int execute = clsConexion.EjecutarComando(query);
+            int filas = clsConexion.EjecutarComando(query);
             // False when no row matched the Id.
-            return execute > 0;
+            return filas > 0;
         }
 
         public static DataTable Mostrar()
